@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Obstacle : MonoBehaviour {
+	public double damage;
+	public bool isFlower;
+	
+}
