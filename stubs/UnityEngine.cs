@@ -108,24 +108,16 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-	}
+	public class Behaviour : Component { }
 
-	public class MonoBehaviour : Behaviour
-	{
-	}
+	public class MonoBehaviour : Behaviour { }
 
 	// Marks what rays can hit: the box position ± localScale / 2.
-	public class BoxCollider : Component
-	{
-	}
+	public class BoxCollider : Component { }
 
 	public struct Vector3
 	{
-		public float x;
-		public float y;
-		public float z;
+		public float x, y, z;
 
 		public Vector3(float x, float y, float z)
 		{
@@ -148,10 +140,7 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		public float x, y, z, w;
 
 		public Quaternion(float x, float y, float z, float w)
 		{
@@ -193,10 +182,7 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r;
-		public float g;
-		public float b;
-		public float a;
+		public float r, g, b, a;
 
 		public static Color black => new Color { a = 1 };
 	}
@@ -206,9 +192,7 @@ namespace UnityEngine
 		public Color color;
 	}
 
-	public class AudioClip : Object
-	{
-	}
+	public class AudioClip : Object { }
 
 	// Stands in for the screen: it prints its text whenever the text changes.
 	public class GUIText : Behaviour
