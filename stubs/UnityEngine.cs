@@ -278,8 +278,8 @@ namespace UnityEngine
 			bool hit = false;
 			foreach (var box in Engine.scene.Where(g => g.GetComponent<BoxCollider>() != null))
 			{
-				Vector3 low = box.transform.position - box.transform.localScale * 0.5f;
-				Vector3 high = box.transform.position + box.transform.localScale * 0.5f;
+				Vector3 center = box.transform.position, half = box.transform.localScale * 0.5f;
+				Vector3 low = center - half, high = center + half;
 				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 				foreach (var (start, step, from, to) in new[] { (origin.x, d.x, low.x, high.x), (origin.y, d.y, low.y, high.y), (origin.z, d.z, low.z, high.z) })
 				{
