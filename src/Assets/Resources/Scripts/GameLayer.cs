@@ -30,11 +30,11 @@ public class GameLayer : MonoBehaviour
 		if (obj.transform.position.x >= -3.5)
 		{
 			if (!obj.isFlower){
-			GameObject newObject = (GameObject)Instantiate(fx, obj.gameObject.transform.position, Quaternion.identity);
+			Instantiate(fx, obj.gameObject.transform.position, Quaternion.identity);
 			}
 			else
 			{
-				GameObject newObject = (GameObject)Instantiate(fx2, obj.gameObject.transform.position, Quaternion.identity);
+				Instantiate(fx2, obj.gameObject.transform.position, Quaternion.identity);
 			}
 		}
 		RemoveObject(obj.gameObject);
