@@ -17,8 +17,8 @@ public class Game : MonoBehaviour {
 	void Update () {
 		float pace = 1f + speedUpRate * Time.deltaTime;
 		Llama.Instance.speed *= pace;
-		float metersPerSecond = Llama.Instance.speed * Time.deltaTime;
-		distance += metersPerSecond;
+		float metersThisFrame = Llama.Instance.speed * Time.deltaTime;
+		distance += metersThisFrame;
 		guiText.text = (int) distance + " meters";
 		if (Input.anyKeyDown) 
 		InputProcessing();
