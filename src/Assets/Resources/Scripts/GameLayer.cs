@@ -44,7 +44,7 @@ public class GameLayer : MonoBehaviour
 	// Update is called once per frame
 	public  void Update ()
 	{
-		_scrollSpeed = (Llama.Instance.speed) * 2;
+		_scrollSpeed = (Llama.Instance.speed) * Layer.PlaygroundSpeed;
 		var offset = _scrollSpeed * Time.deltaTime;
 
 		foreach(var o in _screenObjects)
